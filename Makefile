@@ -2,7 +2,7 @@ MCS = mcs -sdk:4.8 -r:System.Windows.Forms
 board = gcc -shared -fPIC -o bin/ioctl.so stubs/ioctl.c; cd bin; ../stubs/board 7 & trap "kill $$!" EXIT; sleep 1; LD_PRELOAD=$$PWD/ioctl.so xvfb-run -a $(1)
 .PHONY: test example
 
-bin/LF_sflash.dll: src/renrarel_mcc_Dr_zenlelio_con/LF_sflash/Comms.cs
+bin/LF_sflash.dll: src/LF_sflash/Comms.cs
 	mkdir -p bin
 	$(MCS) -t:library -out:$@ $<
 
